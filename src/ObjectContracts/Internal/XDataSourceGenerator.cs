@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace ValsaNo.Practices.ObjectContracts.Internal { 
+    using System.Web;
+    using System.Collections.Generic;
+    using ValsaNo.Practices.ObjectContracts;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
+    public class XDataSourceGenerator : XDataSourceGeneratorBase {
+        private int _index;
+        private ExcelDataItem _dataInstance;
+
+        private static string EscapeXml(string value) {
+            return System.Security.SecurityElement.Escape(value);
+        }
+
+        public virtual string TransformText() {
+            Write("<ac:dataItem id=\"");
+            Write(ToStringHelper.ToStringWithCulture(Index));
+            Write("\">\r\n\t<ac:requisitionDepartment isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.RequisitionDepartment)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.RequisitionDepartment)));
+            Write("</ac:requisitionDepartment>\r\n\t<ac:preBuyingTime isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!DataInstance.PreBuyingTime.Equals(DateTime.MinValue)));
+            Write("\">");
+            Write(ToStringHelper.ToStringWithCulture(DataInstance.PreBuyingTime.ToString("yyyy-MM-dd")));
+            Write("</ac:preBuyingTime>\r\n\t<ac:category overallIsValid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.OverallCategory)));
+            Write("\" overall=\"");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.OverallCategory)));
+            Write("\" detailsIsValid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.DetailsCategory)));
+            Write("\" detials=\"");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.DetailsCategory)));
+            Write("\" />\r\n\t<ac:assetName isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Name)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Name)));
+            Write("</ac:assetName>\r\n\t<ac:count isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!DataInstance.Count.Equals(int.MinValue)));
+            Write("\">");
+            Write(ToStringHelper.ToStringWithCulture(DataInstance.Count));
+            Write("</ac:count>\r\n\t<ac:model isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Model)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Model)));
+            Write("</ac:model>\r\n\t<ac:unit isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Unit)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Unit)));
+            Write("</ac:unit>\r\n\t<ac:amount priceisvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!DataInstance.Price.Equals(-1)));
+            Write("\" price=\"");
+            Write(ToStringHelper.ToStringWithCulture(DataInstance.Price));
+            Write("\" totalisvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!DataInstance.TotalAmount.Equals(-1)));
+            Write("\" total=\"");
+            Write(ToStringHelper.ToStringWithCulture(DataInstance.TotalAmount));
+            Write("\" />\r\n\t<ac:disposalMethod isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.PreDisposal)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.PreDisposal)));
+            Write("</ac:disposalMethod>\r\n\t<ac:reasonOfBuyNewOne isvalid=\"");
+            Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.ReasonOfBuyNewOne)));
+            Write("\">");
+            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.ReasonOfBuyNewOne)));
+            Write("</ac:reasonOfBuyNewOne>\r\n</ac:dataItem>\r\n");
+            return this.GenerationEnvironment.ToString();
+        }
+
+        #region 构造函数
+        public XDataSourceGenerator() {
+        }
+        #endregion
+
+        #region 公开属性(Index)
+        public int Index {
+            get { return this._index; }
+            set { this._index = value; }
+        } 
+        #endregion 公开属性(Index)
+
+        #region 公开属性(DataInstance)
+        public ExcelDataItem DataInstance {
+            get { return this._dataInstance; }
+            set { this._dataInstance = value; }
+        } 
+        #endregion 公开属性(DataInstance)
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
+    public class XDataSourceGeneratorBase {
+        #region 私有字段
+        private StringBuilder generationEnvironmentField;
+        private System.CodeDom.Compiler.CompilerErrorCollection errorsField;
+        private List<int> indentLengthsField;
+        private string currentIndentField = "";
+        private bool endsWithNewline;
+        private IDictionary<string, object> sessionField;
+        private ToStringInstanceHelper toStringHelperField = new ToStringInstanceHelper();
+        #endregion
+
+        #region 构造函数
+        public XDataSourceGeneratorBase() {
+        }
+        #endregion
+
+        #region 属性
+        protected StringBuilder GenerationEnvironment {
+            get {
+                if (this.generationEnvironmentField == null)
+                    this.generationEnvironmentField = new StringBuilder();
+                return this.generationEnvironmentField;
+            }
+            set { this.generationEnvironmentField = value; }
+        }
+
+        public System.CodeDom.Compiler.CompilerErrorCollection Errors {
+            get {
+                if (this.errorsField == null)
+                    this.errorsField = new System.CodeDom.Compiler.CompilerErrorCollection();
+                return this.errorsField;
+            }
+        }
+
+        private List<int> indentLengths {
+            get {
+                if (this.indentLengthsField == null)
+                    this.indentLengthsField = new List<int>();
+                return this.indentLengthsField;
+            }
+        }
+
+        public string CurrentIndent {
+            get { return this.currentIndentField; }
+        }
+
+        public virtual IDictionary<string, object> Session {
+            get { return this.sessionField; }
+            set { this.sessionField = value; }
+        }
+
+        public ToStringInstanceHelper ToStringHelper {
+            get { return this.toStringHelperField; }
+        }
+        #endregion
+
+        #region 写入文本
+        public void Write(string textToAppend) {
+            if (string.IsNullOrEmpty(textToAppend))
+                return;
+
+            if (GenerationEnvironment.Length == 0 || this.endsWithNewline) {
+                GenerationEnvironment.Append(this.currentIndentField);
+                this.endsWithNewline = false;
+            }
+
+            if (textToAppend.EndsWith(Environment.NewLine, StringComparison.CurrentCulture))
+                this.endsWithNewline = true;
+
+            if (this.currentIndentField.Length == 0) {
+                GenerationEnvironment.Append(textToAppend);
+                return;
+            }
+
+            textToAppend = textToAppend.Replace(Environment.NewLine, Environment.NewLine + this.currentIndentField);
+            if (this.endsWithNewline)
+                GenerationEnvironment.Append(textToAppend, 0, textToAppend.Length - this.currentIndentField.Length);
+            else
+                GenerationEnvironment.Append(textToAppend);
+        }
+
+        public void WriteLine(string textToAppend) {
+            Write(textToAppend);
+            GenerationEnvironment.AppendLine();
+            this.endsWithNewline = true;
+        }
+
+        public void Write(string format, params object[] args) {
+            Write(string.Format(System.Globalization.CultureInfo.CurrentCulture, format, args));
+        }
+
+        public void WriteLine(string format, params object[] args) {
+            WriteLine(string.Format(System.Globalization.CultureInfo.CurrentCulture, format, args));
+        }
+        #endregion
+
+        #region 错误与警告
+        public void Error(string message) {
+            var error = new System.CodeDom.Compiler.CompilerError();
+            error.ErrorText = message;
+            Errors.Add(error);
+        }
+
+        public void Warning(string message) {
+            var warning = new System.CodeDom.Compiler.CompilerError();
+            warning.ErrorText = message;
+            warning.IsWarning = true;
+            Errors.Add(warning);
+        }
+        #endregion
+
+        #region 缩进
+        public void PushIndent(string indent) {
+            if (indent == null)
+                throw new ArgumentNullException("indent");
+            this.currentIndentField = this.currentIndentField + indent;
+            indentLengths.Add(indent.Length);
+        }
+
+        public string PopIndent() {
+            string returnValue = "";
+            if (indentLengths.Count > 0) {
+                int indentLength = indentLengths[indentLengths.Count - 1];
+                indentLengths.RemoveAt(indentLengths.Count - 1);
+                if (indentLength > 0) {
+                    returnValue = this.currentIndentField.Substring(this.currentIndentField.Length - indentLength);
+                    this.currentIndentField = this.currentIndentField.Remove(this.currentIndentField.Length - indentLength);
+                }
+            }
+            return returnValue;
+        }
+
+        public void ClearIndent() {
+            indentLengths.Clear();
+            this.currentIndentField = "";
+        }
+        #endregion
+
+        public class ToStringInstanceHelper {
+            private IFormatProvider formatProviderField = System.Globalization.CultureInfo.InvariantCulture;
+
+            public ToStringInstanceHelper() {
+            }
+
+            public IFormatProvider FormatProvider {
+                get { return this.formatProviderField; }
+                set {
+                    if (value != null)
+                        this.formatProviderField = value;
+                }
+            }
+
+            public string ToStringWithCulture(object objectToConvert) {
+                if (objectToConvert == null)
+                    throw new ArgumentNullException("objectToConvert");
+
+                Type type = objectToConvert.GetType();
+                System.Reflection.MethodInfo method = type.GetMethod("ToString", new Type[] { typeof(IFormatProvider) });
+                if (method == null)
+                    return objectToConvert.ToString();
+
+                return (string)method.Invoke(objectToConvert, new object[] { this.formatProviderField });
+            }
+        }
+    }
+}
