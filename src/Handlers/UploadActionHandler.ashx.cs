@@ -20,7 +20,7 @@ namespace ValsaNo.Practices.Handlers {
             var actionId = string.Format("{0}-{1}", Guid.NewGuid(), DateTime.Now.GetHashCode().ToString("X"));
 
             SaveToTemporaryFolder(context.Request, actionId);
-            context.Response.Redirect(string.Format("~/WebPages/TraceListenerPage.aspx?actionId={0}", actionId));
+            context.Response.Redirect(string.Format("~/WebPages/PreviewRecordPage.aspx?actionId={0}", actionId));
         } 
         #endregion
         #region 公开属性(IsReusable)

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/BaseMasterPage.Master" AutoEventWireup="true" CodeBehind="PreviewRecordPage.aspx.cs" Inherits="ValsaNo.Practices.WebPages.TraceListenerPage" %>
