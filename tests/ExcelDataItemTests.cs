@@ -1,0 +1,67 @@
+using System;
+using System.Data;
+using ValsaNo.Practices.ObjectContracts;
+using Xunit;
+
+namespace ValsaNo.Practices.Tests {
+    /// <summary>
+    /// The validation rules behind the report's flagged cells.
+    /// </summary>
+    public class ExcelDataItemTests {
+        static DataRow NewRow(params object[] values) {
+            var table = new DataTable();
+            foreach (var name in new[] { "申购部门", "预购置时间", "资产大类", "资产小类", "资产名称", "规格型号", "数量", "单位", "单价", "合计金额", "原同类设备预处置", "购置理由" })
+                table.Columns.Add(name, typeof(object));
+            return table.Rows.Add(values);
+        }
+
+        [Theory]
+        [InlineData("2026-03-01", true)]
+        [InlineData("2026-4-15 8:30:00", true)]
+        [InlineData("2026/03/01", false)]
+        [InlineData("2026-13-01", false)]
+        [InlineData("0999-01-01", false)]
+        [InlineData("", false)]
+        public void DatesAreYearMonthDayWithDashes(string value, bool valid) {
+            Assert.Equal(valid, ExcelDataItem.IsValidDateFormat(value));
+        }
+
+        [Theory]
+        [InlineData("10", true)]
+        [InlineData("007", true)]
+        [InlineData("-1", false)]
+        [InlineData("1.5", false)]
+        [InlineData(null, false)]
+        public void CountsAreUnsignedDigits(string value, bool valid) {
+            Assert.Equal(valid, ExcelDataItem.IsValidIntegerFormat(value));
+        }
+
+        [Theory]
+        [InlineData("0.99", true)]
+        [InlineData("1200", true)]
+        [InlineData("00.5", false)]
+        [InlineData("012", false)]
+        [InlineData("1,200", false)]
+        [InlineData("1.234", false)]
+        [InlineData("-1", false)]
+        public void PricesHaveNoSignSeparatorOrLeadingZero(string value, bool valid) {
+            Assert.Equal(valid, ExcelDataItem.IsValidCurrencyFormat(value));
+        }
+
+        [Fact]
+        public void BadCellsBecomeTheirMarkers() {
+            var good = new ExcelDataItem(NewRow("信息部", "2026-03-01", "电子设备", "计算机", "笔记本电脑", "X1", 2.0, "台", 6500.5, 13001.0, "报废", "老化"));
+            Assert.Equal(new DateTime(2026, 3, 1), good.PreBuyingTime);
+            Assert.Equal(2, good.Count);
+            Assert.Equal(6500.5m, good.Price);
+            Assert.Equal(13001m, good.TotalAmount);
+
+            var bad = new ExcelDataItem(NewRow("财务部", "2026/13/45", "电子设备", DBNull.Value, "打印机", "P-1", "三", "台", "1,200", DBNull.Value, "转卖", "更换"));
+            Assert.Equal(DateTime.MinValue, bad.PreBuyingTime);
+            Assert.Equal(string.Empty, bad.DetailsCategory);
+            Assert.Equal(int.MinValue, bad.Count);
+            Assert.Equal(-1m, bad.Price);
+            Assert.Equal(-1m, bad.TotalAmount);
+        }
+    }
+}
