@@ -63,5 +63,22 @@ namespace ValsaNo.Practices.Tests {
             Assert.Equal(-1m, bad.Price);
             Assert.Equal(-1m, bad.TotalAmount);
         }
+
+        [Fact]
+        public void TheXmlContractEscapesTextAndFlagsTheMarkers() {
+            var item = new ExcelDataItem {
+                RequisitionDepartment = "R&D <1>", PreBuyingTime = DateTime.MinValue, OverallCategory = "A", DetailsCategory = "B", Name = "\"Pad\"",
+                Model = string.Empty, Count = int.MinValue, Unit = "台", Price = -1, TotalAmount = 20, PreDisposal = "无", ReasonOfBuyNewOne = "新"
+            };
+            var xml = item.GetXmlContract(7);
+
+            Assert.StartsWith("<ac:dataItem id=\"7\">", xml);
+            Assert.Contains("<ac:requisitionDepartment isvalid=\"True\">R&amp;D &lt;1&gt;</ac:requisitionDepartment>", xml);
+            Assert.Contains("<ac:assetName isvalid=\"True\">&quot;Pad&quot;</ac:assetName>", xml);
+            Assert.Contains("<ac:preBuyingTime isvalid=\"False\">", xml);
+            Assert.Contains("<ac:count isvalid=\"False\">", xml);
+            Assert.Contains("<ac:amount priceisvalid=\"False\" price=\"-1\" totalisvalid=\"True\" total=\"20\" />", xml);
+            Assert.Contains("<ac:model isvalid=\"False\"></ac:model>", xml);
+        }
     }
 }

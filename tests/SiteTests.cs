@@ -63,5 +63,24 @@ namespace ValsaNo.Practices.Tests {
                 Assert.Equal(new[] { 1, 3, 6, 8 }, flagged[2]);
             }
         }
+
+        [Fact]
+        public async Task ImportingTheReportCallsTheProcedureWithEveryRow() {
+            using (var client = NewClient()) {
+                await UploadWorkbook(client);
+                var import = await client.GetAsync("Handlers/ExecuteImportHandler.ashx");
+                Assert.Equal("/WebPages/FileChoisePage.aspx", import.RequestMessage.RequestUri.AbsolutePath);
+            }
+            // The SQL Server stand-in that start.sh runs logs each call it takes.
+            var log = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/sqlserver.log"));
+            var call = log.Substring(log.LastIndexOf("sp_ImportDataFromXlsDataSource" + Environment.NewLine + "@xDataContract = "));
+            Assert.Contains("<ac:dataItemsCount>3</ac:dataItemsCount>", call);
+            Assert.Contains("<ac:model isvalid=\"True\">X1 &lt;Carbon&gt;</ac:model>", call);
+            Assert.Contains("<ac:assetName isvalid=\"True\">办公椅</ac:assetName>", call);
+            Assert.Contains("<ac:preBuyingTime isvalid=\"False\">", call);
+            Assert.Contains("detailsIsValid=\"False\"", call);
+            Assert.Contains("<ac:count isvalid=\"False\">", call);
+            Assert.Contains("priceisvalid=\"False\"", call);
+        }
     }
 }
