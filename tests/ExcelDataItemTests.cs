@@ -20,6 +20,7 @@ namespace ValsaNo.Practices.Tests {
         [InlineData("2026-4-15 8:30:00", true)]
         [InlineData("2026/03/01", false)]
         [InlineData("2026-13-01", false)]
+        [InlineData("2026-02-30", false)]
         [InlineData("0999-01-01", false)]
         [InlineData("", false)]
         public void DatesAreYearMonthDayWithDashes(string value, bool valid) {
@@ -55,6 +56,7 @@ namespace ValsaNo.Practices.Tests {
             Assert.Equal(2, good.Count);
             Assert.Equal(6500.5m, good.Price);
             Assert.Equal(13001m, good.TotalAmount);
+            Assert.Equal(4, new ExcelDataItem(NewRow("信息部", "2026-03-01", "电子设备", "计算机", "键盘", "K1", "4\u3000", "台", "10", "40", "报废", "老化")).Count);
 
             var bad = new ExcelDataItem(NewRow("财务部", "2026/13/45", "电子设备", DBNull.Value, "打印机", "P-1", "三", "台", "1,200", DBNull.Value, "转卖", "更换"));
             Assert.Equal(DateTime.MinValue, bad.PreBuyingTime);
@@ -68,7 +70,7 @@ namespace ValsaNo.Practices.Tests {
         public void TheXmlContractEscapesTextAndFlagsTheMarkers() {
             var item = new ExcelDataItem {
                 RequisitionDepartment = "R&D <1>", PreBuyingTime = DateTime.MinValue, OverallCategory = "A", DetailsCategory = "B", Name = "\"Pad\"",
-                Model = string.Empty, Count = int.MinValue, Unit = "台", Price = -1, TotalAmount = 20, PreDisposal = "无", ReasonOfBuyNewOne = "新"
+                Model = string.Empty, Count = int.MinValue, Unit = "台", Price = -1, TotalAmount = 20, PreDisposal = null, ReasonOfBuyNewOne = "新"
             };
             var xml = item.GetXmlContract(7);
 
@@ -79,6 +81,7 @@ namespace ValsaNo.Practices.Tests {
             Assert.Contains("<ac:count isvalid=\"False\">", xml);
             Assert.Contains("<ac:amount priceisvalid=\"False\" price=\"-1\" totalisvalid=\"True\" total=\"20\" />", xml);
             Assert.Contains("<ac:model isvalid=\"False\"></ac:model>", xml);
+            Assert.Contains("<ac:disposalMethod isvalid=\"False\"></ac:disposalMethod>", xml);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace ValsaNo.Practices.Handlers
         public void ProcessRequest(HttpContext context)
         {
             // 调用封装在ExcelDataItemCollection类中的执行数据导入的方法。
-            (context.Session["DataSource"] as ExcelDataItemCollection).ExecuteImport();
+            (context.Session["DataSource"] as ExcelDataItemCollection)?.ExecuteImport();
             // The redirect runs only after ExecuteImport returns, so an import that throws sends
             // no redirect. Redirect(string) also ends the response here.
             context.Response.Redirect("~/WebPages/FileChoisePage.aspx"); // 执行导入之后返回文件选择页面

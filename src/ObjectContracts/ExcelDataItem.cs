@@ -132,7 +132,7 @@ namespace ValsaNo.Practices.ObjectContracts {
             Model = singleLine["规格型号"].IsNull() ? string.Empty : singleLine["规格型号"].ToString();
             // int.MinValue marks an invalid count. Digit strings beyond int range still pass the
             // pattern and make int.Parse throw OverflowException.
-            Count = (!singleLine["数量"].IsNull() && IsValidIntegerFormat(singleLine["数量"].ToString().Trim())) ? int.Parse(singleLine["数量"].ToString()) : int.MinValue;
+            Count = (!singleLine["数量"].IsNull() && IsValidIntegerFormat(singleLine["数量"].ToString().Trim())) ? int.Parse(singleLine["数量"].ToString().Trim()) : int.MinValue;
             Unit = singleLine["单位"].IsNull() ? string.Empty : singleLine["单位"].ToString();
             // -1 marks an invalid price. The pattern admits no sign, so a parsed price can never
             // equal -1.
@@ -151,10 +151,10 @@ namespace ValsaNo.Practices.ObjectContracts {
         /// <returns>符合日期格式返回真，否则返回假。</returns>
         public static bool IsValidDateFormat(string str) {
             // The pattern is anchored only at the start. It accepts yyyy-M-d or yyyy-MM-dd with an
-            // optional h:m:s time, and text after a matching date is left for DateTime.Parse.
+            // optional h:m:s time; DateTime.TryParse then rejects trailing text and impossible days.
             bool result = false;
             if(!string.IsNullOrEmpty(str))
-                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^[1-9]\d{3}\-((0(?=[1-9])[1-9])|(1(?=[0-2\-])[0-2\-])|([1-9](?=\-)))\-((0(?=[1-9])[1-9])|(1(?=\d?)\d?)|(2(?=\d?)\d?)|(3(?=[0-1]?)[0-1])|(\d{1}))(\s[0-1]?\d\:[0-5]?\d\:[0-5]?\d)?");
+                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^[1-9]\d{3}\-((0(?=[1-9])[1-9])|(1(?=[0-2\-])[0-2\-])|([1-9](?=\-)))\-((0(?=[1-9])[1-9])|(1(?=\d?)\d?)|(2(?=\d?)\d?)|(3(?=[0-1]?)[0-1])|(\d{1}))(\s[0-1]?\d\:[0-5]?\d\:[0-5]?\d)?") && DateTime.TryParse(str, out DateTime parsed);
             return result;
         }
 
@@ -168,7 +168,7 @@ namespace ValsaNo.Practices.ObjectContracts {
             // zeros pass, e.g. "007".
             bool result = false;
             if (!string.IsNullOrEmpty(str))
-                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^\d+$");
+                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^[0-9]+$");
             return result;
         }
 
@@ -183,7 +183,7 @@ namespace ValsaNo.Practices.ObjectContracts {
             // fail.
             bool result = false;
             if (!string.IsNullOrEmpty(str))
-                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^((0(?!\d+))|[1-9])\d*(\.\d{1,2})?$");
+                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^((0(?![0-9]+))|[1-9])[0-9]*(\.[0-9]{1,2})?$");
             return result;
         } 
         #endregion

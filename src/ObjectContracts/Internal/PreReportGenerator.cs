@@ -47,7 +47,7 @@ namespace ValsaNo.Practices.ObjectContracts.Internal
             this.Write(">");
             // Text columns come from the uploaded sheet and go through HtmlEncode. Dates and
             // numbers are formatted values and are written unencoded.
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].RequisitionDepartment)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].RequisitionDepartment));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(DataSource[i].PreBuyingTime.Equals(System.DateTime.MinValue) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
@@ -57,19 +57,19 @@ namespace ValsaNo.Practices.ObjectContracts.Internal
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].OverallCategory) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].OverallCategory)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].OverallCategory));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].DetailsCategory) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].DetailsCategory)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].DetailsCategory));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].Name) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].Name)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].Name));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].Model) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].Model)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].Model));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             // A flagged count still prints its value, -2147483648.
             this.Write(this.ToStringHelper.ToStringWithCulture(DataSource[i].Count.Equals(System.Int32.MinValue) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
@@ -78,7 +78,7 @@ namespace ValsaNo.Practices.ObjectContracts.Internal
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].Unit) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].Unit)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].Unit));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             // The formatting goes through ToStringHelper's invariant culture, so the decimal
             // separator is always '.'. A flagged price prints as -1.
@@ -93,17 +93,17 @@ namespace ValsaNo.Practices.ObjectContracts.Internal
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].PreDisposal) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].PreDisposal)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].PreDisposal));
             this.Write("</td>\r\n\t\t\t\t\t\t<td");
             this.Write(this.ToStringHelper.ToStringWithCulture(string.IsNullOrEmpty(DataSource[i].ReasonOfBuyNewOne) ? " class=\"htmDataErrorCell\" title=\"Validation failed!\"" : string.Empty));
             this.Write(">");
-            this.Write(global::System.Web.HttpUtility.HtmlEncode(this.ToStringHelper.ToStringWithCulture(DataSource[i].ReasonOfBuyNewOne)));
+            this.Write(global::System.Web.HttpUtility.HtmlEncode(DataSource[i].ReasonOfBuyNewOne));
             this.Write("</td>\r\n\t\t\t\t\t</tr>\r\n\t\t\t\t\t");
 
 		}
 		
             this.Write("\t\t\t\t</table>\r\n\t\t\t</div>\r\n\t\t\t<div class=\"htmSpacingPanel\"></div>\r\n\t\t\t<div id=" +
-                    "\"HtmlDiv_ImportLinkContainer\">\r\n\t\t\t\t<a href=\"ExecuteImportHandler.ashx\" href=" +
+                    "\"HtmlDiv_ImportLinkContainer\">\r\n\t\t\t\t<a href=\"ExecuteImportHandler.ashx\" target=" +
                     "\"_self\">执行导入</a>\r\n\t\t\t</div>\r\n\t\t</div>\r\n\t</body>\r\n</html>\r\n");
             // Returns everything written to the buffer so far, including output from earlier
             // calls.

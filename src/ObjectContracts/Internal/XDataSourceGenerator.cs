@@ -23,7 +23,7 @@ namespace ValsaNo.Practices.ObjectContracts.Internal {
             Write("\">\r\n\t<ac:requisitionDepartment isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.RequisitionDepartment)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.RequisitionDepartment)));
+            Write(EscapeXml(DataInstance.RequisitionDepartment));
             Write("</ac:requisitionDepartment>\r\n\t<ac:preBuyingTime isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!DataInstance.PreBuyingTime.Equals(DateTime.MinValue)));
             Write("\">");
@@ -31,15 +31,15 @@ namespace ValsaNo.Practices.ObjectContracts.Internal {
             Write("</ac:preBuyingTime>\r\n\t<ac:category overallIsValid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.OverallCategory)));
             Write("\" overall=\"");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.OverallCategory)));
+            Write(EscapeXml(DataInstance.OverallCategory));
             Write("\" detailsIsValid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.DetailsCategory)));
             Write("\" detials=\"");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.DetailsCategory)));
+            Write(EscapeXml(DataInstance.DetailsCategory));
             Write("\" />\r\n\t<ac:assetName isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Name)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Name)));
+            Write(EscapeXml(DataInstance.Name));
             Write("</ac:assetName>\r\n\t<ac:count isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!DataInstance.Count.Equals(int.MinValue)));
             Write("\">");
@@ -47,11 +47,11 @@ namespace ValsaNo.Practices.ObjectContracts.Internal {
             Write("</ac:count>\r\n\t<ac:model isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Model)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Model)));
+            Write(EscapeXml(DataInstance.Model));
             Write("</ac:model>\r\n\t<ac:unit isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.Unit)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.Unit)));
+            Write(EscapeXml(DataInstance.Unit));
             Write("</ac:unit>\r\n\t<ac:amount priceisvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!DataInstance.Price.Equals(-1)));
             Write("\" price=\"");
@@ -63,11 +63,11 @@ namespace ValsaNo.Practices.ObjectContracts.Internal {
             Write("\" />\r\n\t<ac:disposalMethod isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.PreDisposal)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.PreDisposal)));
+            Write(EscapeXml(DataInstance.PreDisposal));
             Write("</ac:disposalMethod>\r\n\t<ac:reasonOfBuyNewOne isvalid=\"");
             Write(ToStringHelper.ToStringWithCulture(!string.IsNullOrEmpty(DataInstance.ReasonOfBuyNewOne)));
             Write("\">");
-            Write(EscapeXml(ToStringHelper.ToStringWithCulture(DataInstance.ReasonOfBuyNewOne)));
+            Write(EscapeXml(DataInstance.ReasonOfBuyNewOne));
             Write("</ac:reasonOfBuyNewOne>\r\n</ac:dataItem>\r\n");
             return this.GenerationEnvironment.ToString();
         }
