@@ -154,7 +154,7 @@ namespace ValsaNo.Practices.ObjectContracts {
             // optional h:m:s time; DateTime.TryParse then rejects trailing text and impossible days.
             bool result = false;
             if(!string.IsNullOrEmpty(str))
-                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^[1-9]\d{3}\-((0(?=[1-9])[1-9])|(1(?=[0-2\-])[0-2\-])|([1-9](?=\-)))\-((0(?=[1-9])[1-9])|(1(?=\d?)\d?)|(2(?=\d?)\d?)|(3(?=[0-1]?)[0-1])|(\d{1}))(\s[0-1]?\d\:[0-5]?\d\:[0-5]?\d)?") && DateTime.TryParse(str, out DateTime parsed);
+                result = System.Text.RegularExpressions.Regex.IsMatch(str, @"^[1-9]\d{3}\-((0(?=[1-9])[1-9])|(1(?=[0-2\-])[0-2\-])|([1-9](?=\-)))\-((0(?=[1-9])[1-9])|(1(?=\d?)\d?)|(2(?=\d?)\d?)|(3(?=[0-1]?)[0-1])|(\d{1}))(\s[0-1]?\d\:[0-5]?\d\:[0-5]?\d)?") && DateTime.TryParse(str, out _);
             return result;
         }
 
