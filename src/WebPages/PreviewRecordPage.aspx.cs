@@ -8,7 +8,7 @@ namespace ValsaNo.Practices.WebPages {
     /// <summary>
     /// PreviewRecordPage.aspx的后置代码。
     /// </summary>
-    public class TraceListenerPage : System.Web.UI.Page {
+    public class PreviewRecordPage : System.Web.UI.Page {
         /// <summary>
         /// 加载页面时。
         /// </summary>
