@@ -20,14 +20,13 @@ namespace ValsaNo.Practices.Handlers
             // Clear discards any output already buffered, so the report is the whole body.
             context.Response.Clear();
 
-            HttpResponse response = context.Response;
             TransformReportGenerator generator = new TransformReportGenerator();
             // The session must hold an ExcelDataItemCollection under "DataSource" before this
             // request. Another type makes the cast throw, and a missing entry leaves DataSource
             // null.
             generator.DataSource = (ExcelDataItemCollection)context.Session["DataSource"];
 
-            response.Write(generator.TransformText()); // 输出数据转换报告
+            context.Response.Write(generator.TransformText()); // 输出数据转换报告
         }
 
         /// <summary>
